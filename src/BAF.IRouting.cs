@@ -21,4 +21,18 @@ namespace PrireNor.PM.Routing
 
         bool CalculateRoute();
     }
+
+    /// <summary>
+    /// Marks a group shape: routes may cross it.
+    /// </summary>
+    public interface IRoutingGroup
+    {
+    }
+
+    /// <summary>
+    /// Marks a pool shape: routes may cross it.
+    /// </summary>
+    public interface IRoutingPool
+    {
+    }
 }

@@ -12,7 +12,7 @@ namespace PrireNor.PM.Routing
 		private bool avoidShapes = true;
 
 		private IContainer container;
-		private Line line;
+		private Crainiate.ERM4.Line line;
 		private PointF padding;
 
 		protected Origin StartOrigin;
@@ -24,13 +24,13 @@ namespace PrireNor.PM.Routing
 		#endregion
 
 		#region "Constructors"
-		protected BaseRouter(Line line)
+		protected BaseRouter(Crainiate.ERM4.Line line)
 			: this(line, new PointF(13, 13))
 		{
 
 		}
 
-		protected BaseRouter(Line line, PointF padding)
+		protected BaseRouter(Crainiate.ERM4.Line line, PointF padding)
 		{
 			this.Line = line;
 			this.Padding = padding;
@@ -52,7 +52,7 @@ namespace PrireNor.PM.Routing
 			set { container = value; }
 		}
 
-		public Line Line
+		public Crainiate.ERM4.Line Line
 		{
 			get { return line; }
 			set
@@ -172,13 +172,13 @@ namespace PrireNor.PM.Routing
 			return (Shape[])shapes.ToArray(typeof(Shape));
 		}
 
-		protected Line[] GetLines(Element element, bool outputLines, bool inputLines)
+		protected Crainiate.ERM4.Line[] GetLines(Element element, bool outputLines, bool inputLines)
 		{
-			List<Line> lines = new List<Line>();
+			List<Crainiate.ERM4.Line> lines = new List<Crainiate.ERM4.Line>();
 
 			if (this.Container != null)
 			{
-				foreach (Line line in this.Container.Lines.Values)
+				foreach (Crainiate.ERM4.Line line in this.Container.Lines.Values)
 				{
 					if (outputLines && line.Start.DockedElement == element) lines.Add(line);
 					if (inputLines && line.End.DockedElement == element) lines.Add(line);
@@ -188,13 +188,13 @@ namespace PrireNor.PM.Routing
 			return lines.ToArray();
 		}
 
-		protected Line[] GetLines(Element startElement, Element endElement)
+		protected Crainiate.ERM4.Line[] GetLines(Element startElement, Element endElement)
 		{
-			List<Line> lines = new List<Line>();
+			List<Crainiate.ERM4.Line> lines = new List<Crainiate.ERM4.Line>();
 
 			if (this.Container != null)
 			{
-				foreach (Line line in this.Container.Lines.Values)
+				foreach (Crainiate.ERM4.Line line in this.Container.Lines.Values)
 				{
 					if (line.Start.DockedElement == startElement && line.End.DockedElement == endElement) lines.Add(line);
 				}

@@ -726,10 +726,10 @@ namespace PrireNor.PM.Routing
 				// Coordinates are truncated the same way as in CreatePointDirection, so a side
 				// midpoint made there matches exactly here.
 				if (point.X == (int)rectangle.X && point.Y == ((int)rectangle.Y + (int)(rectangle.Height / 2))) return true;
-				if (point.X == (int)(rectangle.Right) && point.Y == ((int)rectangle.Y + (int)(rectangle.Height / 2))) return true;
+				if (point.X == ((int)rectangle.X + (int)rectangle.Width) && point.Y == ((int)rectangle.Y + (int)(rectangle.Height / 2))) return true;
 
 				if (point.Y == (int)rectangle.Y && point.X == ((int)rectangle.X + (int)(rectangle.Width / 2))) return true;
-				if (point.Y == (int)(rectangle.Bottom) && point.X == ((int)rectangle.X + (int)(rectangle.Width / 2))) return true;
+				if (point.Y == ((int)rectangle.Y + (int)rectangle.Height) && point.X == ((int)rectangle.X + (int)(rectangle.Width / 2))) return true;
 			}
 			else if (origin.Port != null)
 			{

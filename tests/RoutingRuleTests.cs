@@ -95,16 +95,18 @@ namespace PrireNor.PM.Routing.Tests
         }
 
         [Theory]
-        // Valid and as short as a fresh route: kept, also from a shape at fractional coordinates.
+        // Valid and as short as a fresh route: kept, also from a shape at fractional coordinates
+        // that the path leaves by its right or bottom side.
         [InlineData(0, true, new float[] { 80, 120, 110, 120, 110, 20, 250, 20, 250, 120, 300, 120 })]
         [InlineData(0.5f, true, new float[] { 80, 120, 110, 120, 110, 20, 250, 20, 250, 120, 300, 120 })]
+        [InlineData(400, true, new float[] { 440, 40, 440, 60, 340, 60, 340, 100 }, 0.5f, 40.6f)]
         // A leg through the shape between, or more points than a fresh route: replaced by it.
         [InlineData(0, false, new float[] { 80, 120, 120, 120, 120, 100, 230, 100, 230, 120, 300, 120 })]
         [InlineData(0, false, new float[] { 80, 120, 110, 120, 110, 20, 250, 20, 250, 60, 260, 60, 260, 120, 300, 120 })]
-        public void DirectionalRouterKeepsAnExistingPathOnlyWhileValidAndNotLonger(float startX, bool kept, float[] path)
+        public void DirectionalRouterKeepsAnExistingPathOnlyWhileValidAndNotLonger(float startX, bool kept, float[] path, float startY = 100, float startHeight = 40)
         {
             diagram.Shapes.Add("between", new Shape(150, 90, 60, 60));
-            Crainiate.ERM4.Line line = Connect(diagram, new Shape(startX, 100, 80.6f, 40), new Shape(300, 100, 80, 40));
+            Crainiate.ERM4.Line line = Connect(diagram, new Shape(startX, startY, 80.6f, startHeight), new Shape(300, 100, 80, 40));
             line.Points = new ArrayList(Points(path));
 
             AssertRoute(new DirectionalRouter(line), kept ? path : new float[] { 80, 120, 136, 120, 136, 76, 224, 76, 224, 120, 300, 120 });

@@ -62,7 +62,7 @@ namespace PrireNor.PM.Routing
                     return Math.Abs(End.X - Start.X);
                 }
 
-                return (float)Math.Sqrt(Math.Pow((double)(End.X - Start.X), 2) + Math.Pow((double)(End.Y - Start.Y), 2));
+                return (float)Math.Sqrt(Math.Pow(End.X - Start.X, 2) + Math.Pow(End.Y - Start.Y, 2));
             }
         }
     }

@@ -419,47 +419,47 @@ namespace PrireNor.PM.Routing
 					PointF point1 = solution[i - 2];
 					PointF point2 = solution[i];
 
-					float redX, redY;
+					float detourX, detourY;
 
 					if (point1.Y == change.Y)
 					{
 						// The +1 puts the detour just outside the padded area so GetShapeFromPoint
 						// no longer reports the shape.
-						redX = (point1.X > shape.X) ? ((shape.X + shape.Width) + padding.X + 1) : (shape.X - padding.X - 1);
-						redY = (point2.Y > shape.Y) ? ((shape.Y + shape.Height) + padding.Y + 1) : (shape.Y - padding.Y - 1);
+						detourX = (point1.X > shape.X) ? ((shape.X + shape.Width) + padding.X + 1) : (shape.X - padding.X - 1);
+						detourY = (point2.Y > shape.Y) ? ((shape.Y + shape.Height) + padding.Y + 1) : (shape.Y - padding.Y - 1);
 					}
 					else
 					{
-						redX = (point2.X > shape.X) ? ((shape.X + shape.Width) + padding.X + 1) : (shape.X - padding.X - 1);
-						redY = (point1.Y > shape.Y) ? ((shape.Y + shape.Height) + padding.Y + 1) : (shape.Y - padding.Y - 1);
+						detourX = (point2.X > shape.X) ? ((shape.X + shape.Width) + padding.X + 1) : (shape.X - padding.X - 1);
+						detourY = (point1.Y > shape.Y) ? ((shape.Y + shape.Height) + padding.Y + 1) : (shape.Y - padding.Y - 1);
 					}
 
 					// The detour is applied only if its outer corner and both connecting corners
 					// are free of shapes; otherwise the point is left as it is.
-					if (GetShapeFromPoint(redX, redY) == null)
+					if (GetShapeFromPoint(detourX, detourY) == null)
 					{
 						if (point1.Y == change.Y)
 						{
-							if (GetShapeFromPoint(point2.X, redY) == null &&
-								GetShapeFromPoint(redX, point1.Y) == null)
+							if (GetShapeFromPoint(point2.X, detourY) == null &&
+								GetShapeFromPoint(detourX, point1.Y) == null)
 							{
 								// One corner is replaced by three; they are inserted in reverse so
 								// they end up in path order.
 								solution.RemoveAt(i - 1);
-								solution.Insert(i - 1, new PointF(point2.X, redY));
-								solution.Insert(i - 1, new PointF(redX, redY));
-								solution.Insert(i - 1, new PointF(redX, point1.Y));
+								solution.Insert(i - 1, new PointF(point2.X, detourY));
+								solution.Insert(i - 1, new PointF(detourX, detourY));
+								solution.Insert(i - 1, new PointF(detourX, point1.Y));
 							}
 						}
 						else
 						{
-							if (GetShapeFromPoint(redX, point2.Y) == null &&
-								GetShapeFromPoint(point1.X, redY) == null)
+							if (GetShapeFromPoint(detourX, point2.Y) == null &&
+								GetShapeFromPoint(point1.X, detourY) == null)
 							{
 								solution.RemoveAt(i - 1);
-								solution.Insert(i - 1, new PointF(redX, point2.Y));
-								solution.Insert(i - 1, new PointF(redX, redY));
-								solution.Insert(i - 1, new PointF(point1.X, redY));
+								solution.Insert(i - 1, new PointF(detourX, point2.Y));
+								solution.Insert(i - 1, new PointF(detourX, detourY));
+								solution.Insert(i - 1, new PointF(point1.X, detourY));
 							}
 						}
 					}
@@ -516,20 +516,20 @@ namespace PrireNor.PM.Routing
 						// The detour goes to whichever side of the box is closer to the segment.
 						// For a vertical line at X 120 across a box 100..150, left is 20 away and
 						// right 30, so it goes left to 100 - Padding - 1.
-						float redX = ((start.X - left) < (right - start.X)) ? left - Padding.X - 1 : right + Padding.X + 1;
+						float detourX = ((start.X - left) < (right - start.X)) ? left - Padding.X - 1 : right + Padding.X + 1;
 
 						p1 = new PointF(start.X, (start.Y < end.Y) ? top - Padding.Y - 1 : bottom + Padding.Y + 1);
-						p2 = new PointF(redX, (start.Y < end.Y) ? top - Padding.Y - 1 : bottom + Padding.Y + 1);
-						p3 = new PointF(redX, (start.Y < end.Y) ? bottom + Padding.Y + 1 : top - Padding.Y - 1);
+						p2 = new PointF(detourX, (start.Y < end.Y) ? top - Padding.Y - 1 : bottom + Padding.Y + 1);
+						p3 = new PointF(detourX, (start.Y < end.Y) ? bottom + Padding.Y + 1 : top - Padding.Y - 1);
 						p4 = new PointF(start.X, (start.Y < end.Y) ? bottom + Padding.Y + 1 : top - Padding.Y - 1);
 					}
 					else
 					{
-						float redY = ((bottom - start.Y) < (start.Y - top)) ? bottom + Padding.Y + 1 : top - Padding.Y - 1;
+						float detourY = ((bottom - start.Y) < (start.Y - top)) ? bottom + Padding.Y + 1 : top - Padding.Y - 1;
 
 						p1 = new PointF((start.X < end.X) ? left - Padding.X - 1 : right + Padding.X + 1, start.Y);
-						p2 = new PointF((start.X < end.X) ? left - Padding.X - 1 : right + Padding.X + 1, redY);
-						p3 = new PointF((start.X < end.X) ? right + Padding.X + 1 : left - Padding.X - 1, redY);
+						p2 = new PointF((start.X < end.X) ? left - Padding.X - 1 : right + Padding.X + 1, detourY);
+						p3 = new PointF((start.X < end.X) ? right + Padding.X + 1 : left - Padding.X - 1, detourY);
 						p4 = new PointF((start.X < end.X) ? right + Padding.X + 1 : left - Padding.X - 1, start.Y);
 					}
 
